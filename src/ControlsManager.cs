@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class ControlsManager : MonoBehaviour
+{
+    void Start ()
+		{
+				
+    }
+
+    // Update is called once per frame
+    void Update ()
+		{		
+    		// Button 1 on any pad returns to MainMenu.
+    		if(Input.GetKeyDown(KeyCode.JoystickButton1))
+				{
+					SceneManager.LoadScene("MainMenu");
+				}
+    }
+}

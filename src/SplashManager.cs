@@ -1,0 +1,84 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+public class SplashManager : MonoBehaviour
+{
+		[SerializeField]int FADE_FRAMES;
+		bool animating;
+		bool fadeDone;
+		bool getRekt;
+
+    // Use this for initialization
+    void Start ()
+		{
+				animating = false;
+				fadeDone = false;
+				getRekt = false;
+				StartCoroutine (FadeIn ());
+    }
+
+		/// <summary>
+		/// Input is polled in FixedUpdate, so a key press between physics steps can be missed.
+		/// </summary>
+		void FixedUpdate()
+		{
+			if (!animating) 
+			{
+				if (Input.anyKeyDown) 
+				{	
+					// Set before starting the fade so further presses cannot start a second one.
+					animating = true;
+					StartCoroutine (FadeAndLoad ());
+				} 
+					
+			}
+			if (getRekt)
+			{
+				// Loads the next scene in build order, so the splash must sit directly before its
+				// successor.
+				SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
+			}
+		}
+
+		/// <summary>
+		/// Fades from white toward black over FADE_FRAMES frames, waits half a second, then arms
+		/// the load.
+		/// </summary>
+		IEnumerator FadeAndLoad()
+		{
+			Debug.Log ("Start FadeAndLoad");
+
+			for (int i = 0; i < FADE_FRAMES; i++) 
+			{
+				
+				Debug.Log("I = " + i + "Numbers = " + (1f - (float)i/FADE_FRAMES));
+				gameObject.GetComponent<UnityEngine.UI.Image>().color = new Color(1f - (float)i/FADE_FRAMES, 1f - (float)i/FADE_FRAMES, 1f - (float)i/FADE_FRAMES, 1f);
+				yield return null;
+			}
+					yield return new WaitForFixedUpdate();
+					yield return new WaitForSeconds(.5f);
+					StartCoroutine (LoadAsync());
+		}
+
+		IEnumerator FadeIn()
+		{
+			for (int i = 0; i < FADE_FRAMES; i++)
+			{	
+				gameObject.GetComponent<UnityEngine.UI.Image>().color = new Color((float)i/FADE_FRAMES, (float)i/FADE_FRAMES, (float)i/FADE_FRAMES, 1f);
+				yield return null;
+			}
+			yield return new WaitForFixedUpdate();
+		}
+
+		/// <summary>
+		/// Adds a 0.2 second delay before FixedUpdate triggers the load.
+		/// </summary>
+		IEnumerator LoadAsync()
+		{	
+			getRekt = false;
+			yield return new WaitForSeconds(.2f);
+			getRekt = true;
+		}
+}
