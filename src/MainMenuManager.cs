@@ -25,7 +25,7 @@ public class MainMenuManager : MonoBehaviour
     	// Update is called once per frame
    		void Update ()
 		{
-			// Nothing here sets animating, so a further button press can start another fade.
+			// A fade sets animating, so a further button press cannot start another fade.
 			if (!animating) 
 			{
 				if (Input.GetKeyDown (KeyCode.JoystickButton0)) 
@@ -87,6 +87,7 @@ public class MainMenuManager : MonoBehaviour
 		IEnumerator FadeAndLoad()
 		{
 			Debug.Log ("Start FadeAndLoad");
+			animating = true;
 
 			for (int i = 0; i < FADE_FRAMES; i++) 
 			{
