@@ -30,10 +30,11 @@ public static class Program
     {
         Engine.Reset();
         Engine.Pads = pads;
+        Engine.Layers["Explosion"] = 8;
         Engine.Scenes.Add(("Splash", Splash));
         Engine.Scenes.Add(("MainMenu", MainMenu));
         Engine.Scenes.Add(("Controls", Controls));
-        for (int i = 3; i <= 12; i++) Engine.Scenes.Add((i == 3 ? "Game" : "Level" + i, () => { }));
+        for (int i = 3; i <= 12; i++) Engine.Scenes.Add((i == 3 ? "Game" : "Level" + i, Game));
         Engine.Scenes.Add(("ColorWheel", ColorWheel));
         Engine.Load(int.TryParse(scene, out int index) ? index : Engine.Scenes.FindIndex(s => s.name == scene));
     }
@@ -65,6 +66,10 @@ public static class Program
             if (sprite != null) text.Append(" sprite " + Rgba(sprite.color) + (sprite.enabled ? "" : " hidden"));
             Image image = go.GetComponent<Image>();
             if (image != null) text.Append($" image {Rgba(image.color)} fill {image.fillAmount:0.00}");
+            Player player = go.GetComponent<Player>();
+            if (player != null) text.Append($" score {player.GetScore():0.00}");
+            Camera camera = go.GetComponent<Camera>();
+            if (camera != null) text.Append($" size {camera.orthographicSize:0.00}");
             text.AppendLine();
         }
         return text.ToString();
@@ -73,6 +78,77 @@ public static class Program
     static string Rgba(Color c) => $"({c.r:0.00}, {c.g:0.00}, {c.b:0.00}, {c.a:0.00})";
 
     static GameObject Controller() => Engine.Add<Controller>(Engine.Prefab("Controller")).gameObject;
+
+    /// <summary>A scene object, or a prefab, at that place with a box collider of that size.</summary>
+    static GameObject Box(GameObject go, float x, float y, float width, float height, bool trigger)
+    {
+        go.transform.position = new Vector3(x, y);
+        Engine.Add<BoxCollider2D>(go, "size", new Vector2(width, height), "isTrigger", trigger);
+        return go;
+    }
+
+    static GameObject Child(GameObject parent, GameObject child)
+    {
+        child.transform.SetParent(parent.transform, false);
+        return child;
+    }
+
+    /// <summary>The Game scene; levels 4 to 12 are laid out the same.</summary>
+    static void Game()
+    {
+        var camera = new GameObject("Main Camera") { tag = "MainCamera" };
+        Engine.Add<Camera>(camera);
+        Engine.Add<CameraScript>(camera, "MaxDistance", 10f, "offset", new Vector3(0, 1, -10));
+        Canvas canvas = Engine.Add<Canvas>(new GameObject("Canvas"));
+        var meters = new GameObject[4];
+        for (int i = 0; i < 4; i++)
+        {
+            meters[i] = Engine.Prefab("Meter" + (i + 1));
+            Image fill = Engine.Add<Image>(Child(meters[i], Engine.Prefab("Fill")));
+            Engine.Add<fillscript>(meters[i], "myFill", fill);
+        }
+        Engine.Add<ScoreManager>(new GameObject("ScoreManager"), "ScoreToWin", 5f, "myCanvas", canvas,
+            "scoreMeters", meters, "scoreLocations", new Vector2[4], "scoreScale", new Vector2(1, 1));
+        Engine.Add<KnockerUpper>(new GameObject("KnockerUpper"), "controllerPrefab", Controller(), "playerPrefab", PlayerPrefab());
+        Box(new GameObject("Ground") { tag = "Ground" }, 0, -3, 30, 1, false);
+        GameObject hill = Box(new GameObject("Hill"), 3, -2, 2, 1, true);
+        Engine.Add<SpriteRenderer>(hill, "color", new Color(1, 1, 1, .3f));
+        Engine.Add<ScorePoint>(hill, "pointsPerSecond", 1f);
+        Engine.Add<SpriteRenderer>(new GameObject("BackgroundOverlay"), "color", new Color(0, 0, 0, .5f));
+        GameObject stand = Box(new GameObject("CrownStand"), -5, -2, 1, 1, true);
+        Engine.Add<DestroyUICrown>(stand);
+        GameObject floating = Child(stand, new GameObject("FloatingCrown"));
+        Engine.Add<SpriteRenderer>(floating);
+        Engine.Add<FloatingCrown>(floating, "offsetY", -1f, "floatStrength", .25f);
+        Engine.Add<BlackholeDestroy>(new GameObject("Blackhole"));
+    }
+
+    static GameObject PlayerPrefab()
+    {
+        GameObject explosion = Box(Engine.Prefab("Explosion"), 0, 0, 1, 1, true);
+        explosion.layer = 8;
+        Engine.Add<SpriteRenderer>(explosion);
+        Engine.Add<Explosion>(explosion);
+        GameObject projectile = Box(Engine.Prefab("Projectile"), 0, 0, .2f, .2f, true);
+        Engine.Add<SpriteRenderer>(projectile);
+        Engine.Add<Rigidbody2D>(projectile, "gravityScale", 0f);
+        Engine.Add<Projectile>(projectile, "explosion", explosion);
+        GameObject crown = Engine.Prefab("Crown");
+        GameObject crownSprite = Child(crown, Engine.Prefab("CrownSprite"));
+        Engine.Add<SpriteRenderer>(crownSprite);
+        Engine.Add<CrownScript>(crown, "child", crownSprite);
+
+        GameObject player = Box(Engine.Prefab("Player"), 0, -2, .5f, 1, false);
+        player.tag = "Player";
+        Engine.Add<SpriteRenderer>(player);
+        Engine.Add<Rigidbody2D>(player);
+        Engine.Add<Animator>(player);
+        Engine.Add<AudioSource>(player, "clipLength", .5f);
+        Engine.Add<ScreenWrap>(player, "WidthMax", 9f, "WidthMin", -9f);
+        Engine.Add<Player>(player, "crownPrefab", crown, "projectile", projectile, "jumpForce", 300f, "moveForce", 20f,
+            "shootForce", 300f, "rubberBand", 300f, "playerColors", new[] { new Color(1, 0, 0), new Color(0, 0, 1), new Color(0, 1, 0), new Color(1, 1, 0) });
+        return player;
+    }
 
     static void Splash()
     {

@@ -20,8 +20,9 @@ public class DestroyUICrown : MonoBehaviour
                   // still be false.
                   if (col.gameObject.tag == "Player" && (!isDestroyed))
                   {
-                        // Throws if this object has no children when a player enters.
+                        // Set once the crown is gone, so a later player does not reach for a child.
                         Object.Destroy(transform.GetChild (0).gameObject);
+                        isDestroyed = true;
                   }
         }
 
