@@ -24,8 +24,9 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Engine.Clone(original);
-            ((GameObject)(Object)copy).transform.position = position;
-            ((GameObject)(Object)copy).transform.rotation = rotation;
+            Transform transform = ((GameObject)(Object)copy).transform;
+            transform.position = position;
+            transform.rotation = rotation;
             return copy;
         }
 
@@ -111,7 +112,6 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) => children[index];
-        public int childCount => children.Count;
     }
 
     public class MonoBehaviour : Component
