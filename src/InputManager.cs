@@ -55,13 +55,15 @@ public class InputManager : MonoBehaviour
     	void Awake() 
 		{
 						Debug.Log ("InputManager awake");
-            		// A second manager destroys its whole object so only the first instance routes
-            		// input.
+            		// The first manager registers itself; a second destroys its whole object so only
+            		// the first instance routes input.
             		if( instance && instance != this ) 
 								{
                     		Debug.Log("InputManager Destroyed to ensure unicity");
                     		Destroy(this.gameObject);
             		}  
+            		else
+                    		instance = this;
     	}
 
 		void Update ()

@@ -67,12 +67,12 @@ public class MainMenuManager : MonoBehaviour
     	}
 
 		/// <summary>
-		/// Brightens the image from black to nearly white over FADE_FRAMES frames; with FADE_FRAMES
-		/// zero the loop is skipped.
+		/// Brightens the image from black to nearly white over FADE_FRAMES frames, and stops once a
+		/// fade-out starts; with FADE_FRAMES zero the loop is skipped.
 		/// </summary>
 		IEnumerator FadeIn()
 		{
-			for (int i = 0; i < FADE_FRAMES; i++)
+			for (int i = 0; i < FADE_FRAMES && !animating; i++)
 			{	
 				gameObject.GetComponent<UnityEngine.UI.Image>().color = new Color((float)i/FADE_FRAMES, (float)i/FADE_FRAMES, (float)i/FADE_FRAMES, 1f);
 				yield return null;

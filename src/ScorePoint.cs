@@ -58,13 +58,13 @@ public class ScorePoint : MonoBehaviour {
     {
         Player p = collision.gameObject.GetComponent<Player>();
 
-        // Runs once for each overlapping collider. With two players inside, every call lands in
-        // the contested branch and clears the owner.
+        // Runs once for each overlapping collider; one without a Player changes nothing. With two
+        // players inside, every call lands in the contested branch and clears the owner.
         if (numPlayers == 1 && p)
         {
             SetActivePlayer(p);
         }
-        else
+        else if (p)
         {
             SetContested();
         }

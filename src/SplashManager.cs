@@ -20,9 +20,9 @@ public class SplashManager : MonoBehaviour
     }
 
 		/// <summary>
-		/// Input is polled in FixedUpdate, so a key press between physics steps can be missed.
+		/// Input is polled every frame, so no key press is missed.
 		/// </summary>
-		void FixedUpdate()
+		void Update()
 		{
 			if (!animating) 
 			{
@@ -64,7 +64,8 @@ public class SplashManager : MonoBehaviour
 
 		IEnumerator FadeIn()
 		{
-			for (int i = 0; i < FADE_FRAMES; i++)
+			// Stops once a fade-out starts.
+			for (int i = 0; i < FADE_FRAMES && !animating; i++)
 			{	
 				gameObject.GetComponent<UnityEngine.UI.Image>().color = new Color((float)i/FADE_FRAMES, (float)i/FADE_FRAMES, (float)i/FADE_FRAMES, 1f);
 				yield return null;
@@ -73,7 +74,7 @@ public class SplashManager : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Adds a 0.2 second delay before FixedUpdate triggers the load.
+		/// Adds a 0.2 second delay before Update triggers the load.
 		/// </summary>
 		IEnumerator LoadAsync()
 		{	

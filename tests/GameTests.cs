@@ -34,6 +34,13 @@ public class GameTests
         Program.Run("5 HorizLeft2=1");
         Assert.Equal(0, X(0));
         Assert.True(X(1) > 0);
+
+        // A manager placed in the scene is the one that gets the prefabs and spawns.
+        Program.Start(1, "Game");
+        Engine.Add<InputManager>(new GameObject("InputManager"));
+        Program.Run("5 HorizLeft1=1");
+        Assert.Null(GameObject.Find("[InputManager]"));
+        Assert.True(X(0) > 0);
     }
 
     [Fact]
