@@ -9,15 +9,15 @@ public class MainMenuManager : MonoBehaviour
 		[SerializeField]	int FADE_FRAMES;
 		bool animating;
 		bool fadeDone;
-		bool getRekt;
-		int getWrekt;
+		bool readyToLoad;
+		int menuChoice;
     	// Use this for initialization
     	void Start ()
 		{	
 			animating = false;
 			fadeDone = false;
-			getRekt = false;
-			getWrekt = 0;
+			readyToLoad = false;
+			menuChoice = 0;
 			StartCoroutine (FadeIn ());
 			
     	}
@@ -31,17 +31,17 @@ public class MainMenuManager : MonoBehaviour
 				if (Input.GetKeyDown (KeyCode.JoystickButton0)) 
 				{	
 					// Code 1 loads Game, 2 loads Controls and 3 quits once the fade finishes.
-					getWrekt = 1;
+					menuChoice = 1;
 					StartCoroutine (FadeAndLoad ());
 				} 
 				else if (Input.GetKeyDown(KeyCode.JoystickButton1)) 
 				{	
-					getWrekt = 3;
+					menuChoice = 3;
 					StartCoroutine(FadeAndLoad());
 				}
 				else if (Input.GetKeyDown(KeyCode.JoystickButton7))
 				{
-					getWrekt = 2;
+					menuChoice = 2;
 					StartCoroutine(FadeAndLoad());
 
 				}
@@ -49,17 +49,17 @@ public class MainMenuManager : MonoBehaviour
 			}
 			// Runs every frame once set, so the scene load or quit is requested repeatedly until
 			// the scene changes.
-			if (getRekt)
+			if (readyToLoad)
 			{
-				if (getWrekt == 1)
+				if (menuChoice == 1)
 				{
 					SceneManager.LoadScene("Game");
 				}
-				else if (getWrekt == 2)
+				else if (menuChoice == 2)
 				{
 					SceneManager.LoadScene("Controls");
 				}
-				else if (getWrekt == 3)
+				else if (menuChoice == 3)
 				{
 					Application.Quit();
 				}
@@ -105,8 +105,8 @@ public class MainMenuManager : MonoBehaviour
 		/// </summary>
 		IEnumerator LoadAsync()
 		{	
-			getRekt = false;
+			readyToLoad = false;
 			yield return new WaitForSeconds(.2f);
-			getRekt = true;
+			readyToLoad = true;
 		}
 }

@@ -8,14 +8,14 @@ public class SplashManager : MonoBehaviour
 		[SerializeField]int FADE_FRAMES;
 		bool animating;
 		bool fadeDone;
-		bool getRekt;
+		bool readyToLoad;
 
     // Use this for initialization
     void Start ()
 		{
 				animating = false;
 				fadeDone = false;
-				getRekt = false;
+				readyToLoad = false;
 				StartCoroutine (FadeIn ());
     }
 
@@ -34,7 +34,7 @@ public class SplashManager : MonoBehaviour
 				} 
 					
 			}
-			if (getRekt)
+			if (readyToLoad)
 			{
 				// Loads the next scene in build order, so the splash must sit directly before its
 				// successor.
@@ -78,8 +78,8 @@ public class SplashManager : MonoBehaviour
 		/// </summary>
 		IEnumerator LoadAsync()
 		{	
-			getRekt = false;
+			readyToLoad = false;
 			yield return new WaitForSeconds(.2f);
-			getRekt = true;
+			readyToLoad = true;
 		}
 }
