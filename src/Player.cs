@@ -170,7 +170,7 @@ public class Player : Inputable
         {
             ani.SetBool("isShooting", true);
             shootCD = .5f;
-            GameObject proj = (GameObject)Instantiate(projectile,
+            GameObject proj = Instantiate(projectile,
                 (Vector2)transform.position + new Vector2(horiz, vert) * .2f,
                 transform.rotation);
             // Turns the player to face the aim direction.

@@ -54,7 +54,7 @@ public class Projectile : MonoBehaviour
             return;
         }
 
-        GameObject exp = (GameObject)Instantiate(explosion, transform.position, transform.rotation);
+        GameObject exp = Instantiate(explosion, transform.position, transform.rotation);
         exp.GetComponent<SpriteRenderer>().color = myColor;
         exp.transform.parent = null;
         Destroy(gameObject);

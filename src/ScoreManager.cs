@@ -44,7 +44,7 @@ public class ScoreManager : MonoBehaviour {
     public void Subscribe(Player p, int playerID)
     {
         playerList.Add(p);
-        activeMeters.Add((GameObject)Instantiate(scoreMeters[playerID], scoreLocations[playerID], Quaternion.identity));
+        activeMeters.Add(Instantiate(scoreMeters[playerID], scoreLocations[playerID], Quaternion.identity));
         activeMeters[activeMeters.Count - 1].transform.SetParent(myCanvas.transform, false);
         // Meters are scaled against a 1920-pixel-wide layout; at 960 px wide they are drawn at
         // half of scoreScale.
