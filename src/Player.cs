@@ -82,9 +82,9 @@ public class Player : Inputable
         FindObjectOfType<ScoreManager>().Subscribe(this, playerID);
     }
 
-    void ChangePlayerColor(int color)
+    void ChangePlayerColor(int colorIndex)
     {
-        myColor = playerColors[color];
+        myColor = playerColors[colorIndex];
         GetComponent<SpriteRenderer>().color = myColor;
 
         crown.GetComponent<CrownScript>().SetColor(myColor);
